@@ -70,6 +70,8 @@ public class changeSoundWithScene : MonoBehaviour {
 	
 	public void playSound(string sound)
 	{
+		if(sound == "button")
+			audio.PlayOneShot(buttonSound);
 	}
 
 public void Main() {}
