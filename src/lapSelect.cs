@@ -94,7 +94,7 @@ public class lapSelect : MonoBehaviour {
 		public void LateUpdate ()
 		{
 			if(Input.GetKeyUp(KeyCode.Escape)){
-			Application.LoadLevel("playerSelect");
+			Application.LoadLevel("player_select");
 			}
 			// The unlock flags are re-read every frame, so a purchase in dataWindow or a reward
 			// credited elsewhere shows up without reloading the scene.
@@ -402,7 +402,7 @@ public class lapSelect : MonoBehaviour {
 			}
 
 			if(GUI.Button(new Rect((Screen.width/2)-Screen.width/2,Screen.height/1.24f,Screen.width/2,Screen.height/8),"")){
-				Application.LoadLevel("playerSelect");
+				Application.LoadLevel("player_select");
 			}
 
 			// The server texture covers the whole screen until CurrencyEarned clears isEarning.
