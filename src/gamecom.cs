@@ -20,6 +20,7 @@ public class gamecom : MonoBehaviour {
 
     public void Start()
     {
+		Time.timeScale = 1;
 		unlockT = GameObject.Find("unlock_t");
 		// GameObject.Find only returns active objects, so these must be active in the scene before
 		// Start or the lookup yields null.
@@ -57,8 +58,8 @@ public class gamecom : MonoBehaviour {
 			complete = true;
 			
 			unlockLevel();
-			// Setting timeScale to 0 freezes physics and Update-driven motion; it stays 0 until a
-			// scene load, as none of these buttons resets it.
+			// Setting timeScale to 0 freezes physics and Update-driven motion; it stays 0 until the
+			// next scene sets it back, as Start does when the race is loaded again.
 			Time.timeScale = 0;
 			
 		}
