@@ -102,6 +102,12 @@ public static class Program
 		return found;
 	}
 
+	// The other side of a contact: that object, or a bare one of that name.
+	static GameObject Other(string name)
+	{
+		return Engine.objects.Find(o => o.name == name) ?? new GameObject(name);
+	}
+
 	static Vector3 Mouse(string x, string y)
 	{
 		return new Vector3(float.Parse(x), Screen.height - float.Parse(y), 0);
@@ -139,10 +145,10 @@ public static class Program
 				Input.mousePosition = Mouse(words[3], words[4]);
 				break;
 			case "hit":
-				Find(words[1])?.SendMessage("OnCollisionEnter", new Collision(Engine.objects.Find(o => o.name == words[2]) ?? new GameObject(words[2])));
+				Find(words[1])?.SendMessage("OnCollisionEnter", new Collision(Other(words[2])));
 				break;
 			case "enter":
-				GameObject other = Engine.objects.Find(o => o.name == words[2]) ?? new GameObject(words[2]);
+				GameObject other = Other(words[2]);
 				Find(words[1])?.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
 				break;
 			case "send":
