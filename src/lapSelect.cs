@@ -61,7 +61,7 @@ public class lapSelect : MonoBehaviour {
 		/// width. Both axes are centred from the width. For example, on 1280x720 this gives
 		/// Rect(213.3, 40, 853.3, 640).
 		/// </summary>
-		private Rect windowRect = new Rect((Screen.width/2)-(Screen.width/1.5f/2),(Screen.height/2)-(Screen.width/2)/2,Screen.width/1.5f,Screen.width/2);
+		private Rect windowRect;
 		public bool showPop;
 
 		public Texture pop1;
@@ -69,6 +69,7 @@ public class lapSelect : MonoBehaviour {
 		Texture pop;
 		// Use this for initialization
 		public void Start () {
+			windowRect = new Rect((Screen.width/2)-(Screen.width/1.5f/2),(Screen.height/2)-(Screen.width/2)/2,Screen.width/1.5f,Screen.width/2);
 			// Every visit starts on the first track and resets the stored scene name to match, so
 			// a track chosen on an earlier visit is never loaded by mistake.
 			PlayerPrefs.SetString("levelName","islamabad");

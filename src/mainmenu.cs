@@ -38,12 +38,12 @@ public class mainmenu : MonoBehaviour {
 
 
 		public mainmenu(){
-			// The dialog is 400x200 pixels. Its top edge sits 200 px above the vertical centre of
-			// the screen, so it lies above centre.
-			windowRect=new Rect(Screen.width/2-200,Screen.height/2-200,400,200);
 		}
 		public void Awake ()
 		{
+			// The dialog is 400x200 pixels. Its top edge sits 200 px above the vertical centre of
+			// the screen, so it lies above centre.
+			windowRect=new Rect(Screen.width/2-200,Screen.height/2-200,400,200);
 			Time.timeScale=1;
 			// Only on the first run, when "car2" is absent, are the cars, tracks, coins, scores,
 			// tutorial and sound preferences seeded. A DeleteAll in clearW makes this happen again
