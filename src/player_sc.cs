@@ -25,22 +25,22 @@ public class player_sc : MonoBehaviour {
 				// 30 coins equals 600 points, so achievements 3 and 12 are always reached by 25
 				// and 50 coins respectively.
 				if(coins>=30){
-					((achievements)(GameObject.Find("ach").GetComponent(typeof(achievements)))).sendAch(1);
+					GameObject.Find("ach").GetComponent<achievements>().sendAch(1);
 				}
 			}
 			if(PlayerPrefs.GetString("ach3")=="false"){
 				if(score>=500){
-					((achievements)(GameObject.Find("ach").GetComponent(typeof(achievements)))).sendAch(3);
+					GameObject.Find("ach").GetComponent<achievements>().sendAch(3);
 				}
 			}
 			if(PlayerPrefs.GetString("ach12")=="false"){
 				if(score>=1000){
-					((achievements)(GameObject.Find("ach").GetComponent(typeof(achievements)))).sendAch(12);
+					GameObject.Find("ach").GetComponent<achievements>().sendAch(12);
 				}
 			}
 			if(PlayerPrefs.GetString("ach17")=="false"){
 				if(coins>=60){
-					((achievements)(GameObject.Find("ach").GetComponent(typeof(achievements)))).sendAch(17);
+					GameObject.Find("ach").GetComponent<achievements>().sendAch(17);
 				}
 			}
 		}

@@ -47,14 +47,9 @@ namespace UnityEngine
 			return this.tag == tag;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return components.Find(type.IsInstanceOfType);
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
-			return (T)GetComponent(typeof(T));
+			return (T)components.Find(component => component is T);
 		}
 
 		// Awake runs at once, but not while the host makes a scene: the load runs it after that.
