@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using global::Boo.Lang.Runtime;
-using Boo.Lang;
 
-[global::System.Serializable]
+[System.Serializable]
 public class true_false : MonoBehaviour
 {
 	public true_false()
@@ -16,7 +14,7 @@ public class true_false : MonoBehaviour
 	public virtual void OnBecameInvisible()
 	{
 		// Destroys the whole GameObject, not just this component.
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()
