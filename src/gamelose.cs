@@ -24,7 +24,7 @@ public void Update()
 public void OnGUI()
 		{
 		if (crashed == true)
-		{   GUI.DrawTexture(new Rect(0,Screen.height - Screen.height , Screen.width  , Screen.height),crshmenu);}
+		{   GUI.DrawTexture(new Rect(0,0 , Screen.width  , Screen.height),crshmenu);}
 
 		}
 	public IEnumerator OnCollisionEnter(Collision com)

@@ -59,6 +59,6 @@ public class player_sc : MonoBehaviour {
 			GUI.DrawTexture(new Rect(5,20,160,60),counterTex);
 			GUI.Box(new Rect(5,20,160,70),""+coins);
 			GUI.DrawTexture(new Rect(5,90,160,60),counterTex2);
-			GUI.Box(new Rect(5,90,160,70),""+" "+score);
+			GUI.Box(new Rect(5,90,160,70)," "+score);
 		}
 }
