@@ -147,7 +147,7 @@ public class mainmenu : MonoBehaviour {
 			int size=w/3;
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),bg2);
-			// bg is not assigned in the code shown, and it is drawn over bg2.
+			// bg is never assigned, and it is drawn over bg2.
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),bg);
 
 			if(GUI.Button(new Rect(5,hh-space/5,hw,space),"")){
